@@ -22,7 +22,7 @@ public class ah : MonoBehaviour
     Array SAVEplanet02levelsCoinsCollected = new Array("pt2.1", "pt2.2", "pt2.3", "pt2.4", "pt2.5", "pt2.6", "pt2.7", "pt2.8");
     Array SAVEplanet03levelsFinished = new Array("p3.1", "p3.2", "p3.3", "p3.4", "p3.5", "p3.6", "p3.7", "p3.8");
     Array SAVEplanet03levelsCoinsCollected = new Array("pt3.1", "pt3.2", "pt3.3", "pt3.4", "pt3.5", "pt3.6", "pt3.7", "pt3.8");
-    string SAVEmusic;
+    string SAVEmusic = "music";
 
     public virtual void SaveGame()
     {
@@ -56,7 +56,6 @@ public class ah : MonoBehaviour
             PlayerPrefs.SetInt((string)SAVEplanet03levelsCoinsCollected[i], Convert.ToInt32(_sys.planet03levelsCoinsCollected[i]));
         }
 
-        // SAVEmusic is never assigned here, so the key comes from whatever value the field holds.
         PlayerPrefs.SetInt(SAVEmusic, _sys.music);
     }
 
