@@ -57,8 +57,8 @@ public static class Program
             case "tilt":
                 Input.acceleration = new Vector3(Number(words[1]), Number(words[2]), 0);
                 break;
-            case "key":
-                Input.keysDown.Add(Enum.Parse<KeyCode>(rest, true));
+            case "key" when Enum.TryParse(rest, true, out KeyCode key):
+                Input.keysDown.Add(key);
                 Frame();
                 break;
             case "wait":

@@ -84,7 +84,7 @@ namespace UnityEngine
         static List<MonoBehaviour> Behaviours(bool started) => scene.Where(o => o.activeInHierarchy)
             .SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled && (b.started || !started)).ToList();
 
-        internal static IEnumerable<Collider> Colliders() => scene.Where(o => o.activeInHierarchy)
+        internal static List<Collider> Colliders() => scene.Where(o => o.activeInHierarchy)
             .SelectMany(o => o.components.OfType<Collider>()).Where(c => c.enabled).ToList();
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace UnityEngine
         /// </summary>
         static void Contacts()
         {
-            List<Collider> colliders = Colliders().ToList();
+            List<Collider> colliders = Colliders();
             HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)

@@ -105,19 +105,27 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void LightningFlashesAfterTwelveToFifteenSecondsAndDarkensTheTitle()
+    public void LightningFlashesAfterTwelveToFifteenSecondsThenEveryEightToTwelve()
     {
         Menu();
         string planet = Show("planet");
         Do("wait 11.5");
         Assert.DoesNotContain("snd_lighting", Printed);
-        Do("wait 3.9");
-        Assert.Equal(1, Count("sound snd_lighting"));
+        for (int i = 0; i < 200 && Count("sound snd_lighting") == 0; i++)
+            Do("wait 0.02");
+        Assert.Contains("active True", Show("lightings"));
+        Do("wait 0.62");
+        Assert.Contains("active False", Show("lightings"));
         Assert.Contains("background RGBA(0.000, 0.000, 0.000, 1.000)", Show("titleCamera"));
         Assert.Contains("texture planet_dark", Show("planet"));
         Assert.Contains("renderer on RGBA(1.000, 1.000, 1.000, 1.000)", Show("GUIButton_exit"));
-        Assert.Contains("active False", Show("lightings"));
         Assert.NotEqual(planet, Show("planet"));
+        Do("wait 7.3");
+        Assert.Equal(1, Count("sound snd_lighting"));
+        Do("wait 4.3");
+        Assert.Equal(2, Count("sound snd_lighting"));
+        Assert.Contains("background RGBA(1.000, 1.000, 1.000, 1.000)", Show("titleCamera"));
+        Assert.Contains("renderer on RGBA(0.000, 0.000, 0.000, 1.000)", Show("GUIButton_exit"));
     }
 
     [Fact]
