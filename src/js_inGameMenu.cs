@@ -65,8 +65,7 @@ public class js_inGameMenu : MonoBehaviour
 			{
 				if (touch.phase == TouchPhase.Began)
 				{
-					// The first touched collider becomes the highlighted target; TMPtarget must be
-					// non-null before the release branch reads its renderer.
+					// The first touched collider becomes the highlighted target.
 					if (TMPtarget == null)
 					{
 						TMPtarget = hit.transform;
@@ -86,7 +85,8 @@ public class js_inGameMenu : MonoBehaviour
 				}
 				if ((touch.phase == TouchPhase.Canceled || touch.phase == TouchPhase.Ended))
 				{
-					TMPtarget.renderer.material.color = Color.black;
+					if (TMPtarget != null)
+						TMPtarget.renderer.material.color = Color.black;
 					// A release over a different collider drops the target, so dragging off a
 					// button cancels the press.
 					if (TMPtarget == hit.transform)

@@ -71,7 +71,8 @@ public class js_inGameWinMenu : MonoBehaviour
 				}
 				if ((touch.phase == TouchPhase.Canceled || touch.phase == TouchPhase.Ended))
 				{
-					TMPtarget.renderer.material.color = Color.black;
+					if (TMPtarget != null)
+						TMPtarget.renderer.material.color = Color.black;
 					// Only a release on the collider the touch began on counts as a click.
 					if (TMPtarget == hit.transform)
 					{

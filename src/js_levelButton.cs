@@ -27,7 +27,7 @@ public class js_levelButton : MonoBehaviour
 	public virtual void LevelClosed ()
 	{
 		transform.SendMessage("Off");
-		transform.renderer.material.mainTexture = textures[0];
+		transform.renderer.material.mainTexture = textures[1];
 	}
 	
 	public virtual void Main ()

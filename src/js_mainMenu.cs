@@ -59,7 +59,8 @@ public class js_mainMenu : MonoBehaviour
 					}
 				}
 				if ((touch.phase == TouchPhase.Canceled || touch.phase == TouchPhase.Ended)) {
-					TMPtarget.renderer.material.color = Color.black;
+					if (TMPtarget != null)
+						TMPtarget.renderer.material.color = Color.black;
 					// Handles a press only if the release lands on the collider the touch began
 					// on.
 					if (TMPtarget == hit.transform) {
@@ -291,7 +292,7 @@ public class js_mainMenu : MonoBehaviour
 		if (hit.transform.name == "GUIButton_lvl_10")
 		{
 			hit.transform.SendMessage("On");
-			activeLVL = 10;
+			activeLVL = 9;
 		}
 	}
 

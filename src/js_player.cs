@@ -71,7 +71,8 @@ public class js_player : UnityEngine.MonoBehaviour
         // music 0 means on, as in PreLoad.
         if (_sys.music == 0)
         {
-            this.audio.PlayOneShot(this.snd_menu);
+            this.audio.clip = this.snd_menu;
+            this.audio.Play();
         }
         // Camera offsets pick the screen to show: 0 on x for the win menu, -50 for lose, 50 for
         // pause.
@@ -131,6 +132,7 @@ public class js_player : UnityEngine.MonoBehaviour
                 {
                     this.iBlock = true;
                     this.StartCoroutine_Auto(this.NewStart());
+                    break;
                 }
             }
         }
@@ -243,7 +245,8 @@ public class js_player : UnityEngine.MonoBehaviour
             this.transform.audio.loop = true;
             if (_sys.music == 0)
             {
-                this.audio.PlayOneShot(this.snd_menu);
+                this.audio.clip = this.snd_menu;
+                this.audio.Play();
             }
             UnityEngine.Camera.main.transform.localPosition = new UnityEngine.Vector3(0f - this.transform.position.x, 50f - this.transform.position.y, -20f);
         }

@@ -216,6 +216,7 @@ namespace UnityEngine
         public float volume = 1;
         public bool loop;
         public bool isPlaying;
+        public AudioClip clip;
 
         public void PlayOneShot(AudioClip clip) => Engine.output.WriteLine("sound " + clip.name);
 

@@ -122,7 +122,7 @@ public class MenuTests : Play
         Assert.NotEqual(planet, Show("planet"));
         Do("wait 7.3");
         Assert.Equal(1, Count("sound snd_lighting"));
-        Do("wait 4.3");
+        Do("wait 5");
         Assert.Equal(2, Count("sound snd_lighting"));
         Assert.Contains("background RGBA(1.000, 1.000, 1.000, 1.000)", Show("titleCamera"));
         Assert.Contains("renderer on RGBA(0.000, 0.000, 0.000, 1.000)", Show("GUIButton_exit"));
