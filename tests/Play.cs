@@ -28,7 +28,6 @@ public abstract class Play : IDisposable
 
     protected void Save(params string[] lines) => File.WriteAllLines(prefs, lines);
 
-    /// <summary>A fresh start of the program; another scene is then loaded as LoadLevel does.</summary>
     /// <summary>The example as its own program in a folder of its own, where it keeps its progress.</summary>
     protected static string RunAlone(string folder, string commands)
     {
@@ -44,6 +43,7 @@ public abstract class Play : IDisposable
         return process.StandardOutput.ReadToEnd();
     }
 
+    /// <summary>A fresh start of the program; another scene is then loaded as LoadLevel does.</summary>
     protected void Start(int scene = 0)
     {
         Program.Start(printed);
