@@ -11,7 +11,7 @@ public class js_mainCamera : MonoBehaviour
 {
 	float staticY;
 	
-	bool actve;
+	bool iActive;
 	
 	Vector3 sup;
 	
@@ -22,7 +22,7 @@ public class js_mainCamera : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		if (actve)
+		if (iActive)
 		{
 			Vector3 position = transform.position;
 			position.y = staticY;
@@ -34,12 +34,12 @@ public class js_mainCamera : MonoBehaviour
 	{
 		// Captures the current height so the lock holds wherever the camera is when Stop arrives.
 		staticY = transform.position.y;
-		actve = true;
+		iActive = true;
 	}
 	
 	public virtual void Move ()
 	{
-		actve = false;
+		iActive = false;
 		Vector3 localPosition = transform.localPosition;
 		// Releasing the lock resets local height to 1.6, the same height the pause menu restores.
 		localPosition.y = 1.6F;

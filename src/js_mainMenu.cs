@@ -198,9 +198,9 @@ public class js_mainMenu : MonoBehaviour
 		}
 	}
 
-	public virtual void GoButtonOffOn ( int i )
+	public virtual void GoButtonOffOn ( int progress )
 	{
-		if (i == 1)
+		if (progress == 1)
 		{
 			GObutton.renderer.enabled = true;
 			GObutton.transform.collider.enabled = true;

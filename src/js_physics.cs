@@ -14,7 +14,7 @@ public class js_physics : MonoBehaviour
     public float deepSpeed;
     public bool iVertical;
     public bool iHorizontal;
-    bool i;
+    bool iPlayerSign;
     bool iMoveLeft = true;
     bool iMoveRight = true;
 
@@ -32,14 +32,14 @@ public class js_physics : MonoBehaviour
         {
             // Tilt along the device Y axis drives world X and is negated, so a reading of -0.5
             // gives a speed of +0.5.
-            float vSpeed = Input.acceleration.y * -1;
+            float tilt = Input.acceleration.y * -1;
             // While touching the left blocker, only motion in the negative direction is zeroed, so
             // the body can still move away from it.
-            if (iMoveLeft == false) if (Input.acceleration.y * -1 < 0) vSpeed = 0;
-            if (iMoveRight == false) if (Input.acceleration.y * -1 > 0) vSpeed = 0;
+            if (iMoveLeft == false) if (Input.acceleration.y * -1 < 0) tilt = 0;
+            if (iMoveRight == false) if (Input.acceleration.y * -1 > 0) tilt = 0;
             // At a 0.02 s step, a tilt of 0.5 and horizontalSpeed 10 give 0.02 * 0.5 * 10 * 1.2 =
             // 0.12 units for the step.
-            float y = transform.position.x + Time.deltaTime * vSpeed * horizontalSpeed * rate;
+            float y = transform.position.x + Time.deltaTime * tilt * horizontalSpeed * rate;
             Vector3 v = transform.position;
             v.x = y;
             transform.position = v;
@@ -78,7 +78,7 @@ public class js_physics : MonoBehaviour
             if (iVertical == true) GetComponent<Rigidbody>().constraints = ~RigidbodyConstraints.FreezePositionY;
         }
 
-        if (other.name == "playerSign") i = true;
+        if (other.name == "playerSign") iPlayerSign = true;
     }
 
     public virtual void OnTriggerExit(Collider other)
@@ -91,7 +91,7 @@ public class js_physics : MonoBehaviour
             GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
         }
 
-        if (other.name == "playerSign") i = false;
+        if (other.name == "playerSign") iPlayerSign = false;
     }
 
 }

@@ -14,7 +14,7 @@ public class js_physics1 : MonoBehaviour
     public float deepSpeed;
     public bool iVertical;
     public bool iHorizontal;
-    bool i;
+    bool iPlayerSign;
     /// <summary>
     /// Exactly one of the two direction flags should be set; if both are set, the two moves in
     /// FixedUpdate cancel out, and if neither is set, the body stays still.
@@ -117,7 +117,7 @@ public class js_physics1 : MonoBehaviour
             if (iVertical == true) GetComponent<Rigidbody>().constraints = ~RigidbodyConstraints.FreezePositionY;
         }
 
-        if (other.name == "playerSign") i = true;
+        if (other.name == "playerSign") iPlayerSign = true;
     }
 
     public virtual void OnTriggerExit(Collider other)
@@ -130,7 +130,7 @@ public class js_physics1 : MonoBehaviour
             GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
         }
 
-        if (other.name == "playerSign") i = false;
+        if (other.name == "playerSign") iPlayerSign = false;
     }
 
 }

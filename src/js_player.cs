@@ -23,7 +23,7 @@ public class js_player : UnityEngine.MonoBehaviour
     private float posTime = 0.8f;
     private float jumpReloadTime;
     private UnityEngine.Vector3 checkpoint;
-    private float x01;
+    private float windowStartX;
     private float xTime = 0.7f;
     private float xStopTime = 1f;
     private bool iDead;
@@ -86,14 +86,14 @@ public class js_player : UnityEngine.MonoBehaviour
             {
                 this.StartCoroutine_Auto(this.Pause());
             }
-            // Stall check: every 0.7 s the hero must have moved at least 0.5 units since x01. At
-            // speed 2 he covers 1.4 units, so only a blocked hero fails. He then stands still with
-            // xStopTime at -1 until it climbs past 0 about 1 s later. Speed then returns to 2 and
-            // the window restarts.
+            // Stall check: every 0.7 s the hero must have moved at least 0.5 units since
+            // windowStartX. At speed 2 he covers 1.4 units, so only a blocked hero fails. He then
+            // stands still with xStopTime at -1 until it climbs past 0 about 1 s later. Speed then
+            // returns to 2 and the window restarts.
             this.xTime = this.xTime - UnityEngine.Time.deltaTime;
             if (!(this.xTime >= 0))
             {
-                if (!(this.x01 + 0.5f <= this.transform.position.x) && !(this.xStopTime <= 0))
+                if (!(this.windowStartX + 0.5f <= this.transform.position.x) && !(this.xStopTime <= 0))
                 {
                     this.speed = 0;
                     this.xStopTime = -1;
@@ -104,7 +104,7 @@ public class js_player : UnityEngine.MonoBehaviour
                     // This also lifts the starting speed of 1 to 2 after the first window.
                     this.speed = 2f;
                     this.xTime = 0.7f;
-                    this.x01 = this.transform.position.x;
+                    this.windowStartX = this.transform.position.x;
                 }
             }
             float x = (this.transform.position.x + (UnityEngine.Time.deltaTime * this.speed));
@@ -190,7 +190,7 @@ public class js_player : UnityEngine.MonoBehaviour
             this.speed = 2f;
             UnityEngine.Camera.main.SendMessage("Move");
             this.iDead = false;
-            this.x01 = this.transform.position.x;
+            this.windowStartX = this.transform.position.x;
             // Gives one second before the first stall check after respawn.
             this.xTime = 1;
             ((js_animation)UnityEngine.GameObject.Find("playerMesh").GetComponent(typeof(js_animation))).framesPerSecond = 4.5f;
@@ -256,7 +256,7 @@ public class js_player : UnityEngine.MonoBehaviour
         UnityEngine.GameObject.Find("GUIText_tapToStart").renderer.material.color = UnityEngine.Color.red;
         this.position = this.transform.position.x;
         this.checkpoint = this.transform.position;
-        this.x01 = this.transform.position.x;
+        this.windowStartX = this.transform.position.x;
         // _sys.activeLVL takes the planet, not the level.
         _sys.activeLVL = this.planetID;
     }
