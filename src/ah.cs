@@ -62,8 +62,7 @@ public class ah : MonoBehaviour
     public virtual void LoadGame()
     {
         // The "SAVE" flag marks that a save has been set up; until it reads 1, nothing is loaded.
-        int i = PlayerPrefs.GetInt("SAVE");
-        if (i == 1)
+        if (PlayerPrefs.GetInt("SAVE") == 1)
         {
             int j = 0;
             // Loading runs over the _sys array's length while saving runs over the key array's, so

@@ -11,9 +11,8 @@ public class js_camera : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
         // Keeps the camera 5 units ahead of playerZ on x; y and z stay as set.
-        float x = this.playerZ.transform.position.x + 5;
         UnityEngine.Vector3 val = this.transform.position;
-        val.x = x;
+        val.x = this.playerZ.transform.position.x + 5;
         this.transform.position = val;
     }
 }

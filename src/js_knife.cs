@@ -14,9 +14,8 @@ public class js_knife : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        float x = (this.transform.position.x + (this.speed * UnityEngine.Time.deltaTime));
         UnityEngine.Vector3 val = this.transform.position;
-        val.x = x;
+        val.x += this.speed * UnityEngine.Time.deltaTime;
         this.transform.position = val;
     }
     /// <summary>

@@ -39,17 +39,15 @@ public class js_physics : MonoBehaviour
             if (iMoveRight == false) if (Input.acceleration.y * -1 > 0) tilt = 0;
             // At a 0.02 s step, a tilt of 0.5 and horizontalSpeed 10 give 0.02 * 0.5 * 10 * 1.2 =
             // 0.12 units for the step.
-            float y = transform.position.x + Time.deltaTime * tilt * horizontalSpeed * rate;
             Vector3 v = transform.position;
-            v.x = y;
+            v.x += Time.deltaTime * tilt * horizontalSpeed * rate;
             transform.position = v;
         }
 
         if (iVertical == true && transform.rigidbody.isKinematic == false)
         {
-            float y = transform.position.y + Time.deltaTime * Input.acceleration.x * verticalSpeed * rate;
             Vector3 v = transform.position;
-            v.y = y;
+            v.y += Time.deltaTime * Input.acceleration.x * verticalSpeed * rate;
             transform.position = v;
         }
     }

@@ -37,22 +37,18 @@ public class js_physics1 : MonoBehaviour
             {
                 // On X, back means negative X, but on Y, back means positive Y, so the two axes
                 // patrol in opposite senses.
-                float y1 = transform.position.x - Time.deltaTime * horizontalSpeed * rate;
-
-                Vector3 v1 = transform.position;
-                v1.x = y1;
-                transform.position = v1;
+                Vector3 v = transform.position;
+                v.x -= Time.deltaTime * horizontalSpeed * rate;
+                transform.position = v;
             }
 
             // This is checked separately from the back branch, so a body with both flags set moves
             // both ways in one step.
             if (iMoveForward == true)
             {
-                float y2 = transform.position.x + Time.deltaTime * horizontalSpeed * rate;
-
-                Vector3 v2 = transform.position;
-                v2.x = y2;
-                transform.position = v2;
+                Vector3 v = transform.position;
+                v.x += Time.deltaTime * horizontalSpeed * rate;
+                transform.position = v;
             }
         }
 
@@ -60,20 +56,16 @@ public class js_physics1 : MonoBehaviour
         {
             if (iMoveBack == true)
             {
-                float y1 = transform.position.y + Time.deltaTime * verticalSpeed * rate;
-
-                Vector3 v1 = transform.position;
-                v1.y = y1;
-                transform.position = v1;
+                Vector3 v = transform.position;
+                v.y += Time.deltaTime * verticalSpeed * rate;
+                transform.position = v;
             }
 
             if (iMoveForward == true)
             {
-                float y2 = transform.position.y - Time.deltaTime * verticalSpeed * rate;
-
-                Vector3 v2 = transform.position;
-                v2.y = y2;
-                transform.position = v2;
+                Vector3 v = transform.position;
+                v.y -= Time.deltaTime * verticalSpeed * rate;
+                transform.position = v;
             }
         }
     }

@@ -11,9 +11,8 @@ public class js_planet : UnityEngine.MonoBehaviour
     }
     public virtual void Update()
     {
-        UnityEngine.Quaternion val = this.transform.rotation;
         // Turns 0.15 degrees per frame about z with no deltaTime, so the rate follows the frame
         // rate.
-        this.transform.rotation = val * UnityEngine.Quaternion.Euler(0f, 0f, this.speed);
+        this.transform.rotation = this.transform.rotation * UnityEngine.Quaternion.Euler(0f, 0f, this.speed);
     }
 }

@@ -107,9 +107,8 @@ public class js_player : UnityEngine.MonoBehaviour
                     this.windowStartX = this.transform.position.x;
                 }
             }
-            float x = (this.transform.position.x + (UnityEngine.Time.deltaTime * this.speed));
             UnityEngine.Vector3 val = this.transform.position;
-            val.x = x;
+            val.x += UnityEngine.Time.deltaTime * this.speed;
             this.transform.position = val;
             // jumpReloadTime must be below 0 to jump. Jump sets it to 0.8, so several touches in
             // one step give one jump.
@@ -153,9 +152,8 @@ public class js_player : UnityEngine.MonoBehaviour
         this.rigidbody.AddForce(-30f, -this.fallSpeed * 20, 0f);
         // With the collider off, no further triggers reach OnTriggerEnter while the sequence runs.
         this.transform.collider.enabled = false;
-        float i = -5f;
         UnityEngine.Vector3 val = this.transform.position;
-        val.z = i;
+        val.z = -5f;
         this.transform.position = val;
         yield return new UnityEngine.WaitForSeconds(0.2f);
         UnityEngine.Camera.main.SendMessage("Stop");
@@ -174,17 +172,14 @@ public class js_player : UnityEngine.MonoBehaviour
         if (this.hp > 0)
         {
             // Respawn uses the last checkpoint's x and y; z goes back to 0 from the -5 set above.
-            float x = this.checkpoint.x;
             val = this.transform.position;
-            val.x = x;
+            val.x = this.checkpoint.x;
             this.transform.position = val;
-            float y = this.checkpoint.y;
             val = this.transform.position;
-            val.y = y;
+            val.y = this.checkpoint.y;
             this.transform.position = val;
-            float z = 0f;
             val = this.transform.position;
-            val.z = z;
+            val.z = 0f;
             this.transform.position = val;
             UnityEngine.GameObject.Find("Player").transform.collider.enabled = true;
             this.speed = 2f;

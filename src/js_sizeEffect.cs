@@ -28,28 +28,24 @@ public class js_sizeEffect : MonoBehaviour
 
             if (time > 0)
             {
-                float y = transform.localScale.x + speed * Time.deltaTime;
                 Vector3 v = transform.localScale;
-                v.x = y;
+                v.x += speed * Time.deltaTime;
                 transform.localScale = v;
 
-                float y1 = transform.localScale.y + speed * Time.deltaTime;
-                Vector3 v1 = transform.localScale;
-                v1.y = y1;
-                transform.localScale = v1;
+                v = transform.localScale;
+                v.y += speed * Time.deltaTime;
+                transform.localScale = v;
             }
 
             if (time <= 0)
             {
-                float y = transform.localScale.x - speed * Time.deltaTime;
                 Vector3 v = transform.localScale;
-                v.x = y;
+                v.x -= speed * Time.deltaTime;
                 transform.localScale = v;
                 
-                float y1 = transform.localScale.y - speed * Time.deltaTime;
-                Vector3 v1 = transform.localScale;
-                v1.y = y1;
-                transform.localScale = v1;
+                v = transform.localScale;
+                v.y -= speed * Time.deltaTime;
+                transform.localScale = v;
             }
             
             // Resetting to 1.4 restarts the grow phase; Off pauses mid-pulse without restoring the
