@@ -50,7 +50,7 @@ public class NightmareController : UnityEngine.MonoBehaviour
         }
         else
         {
-            this.TrunOff();
+            this.TurnOff();
         }
     }
     /// <summary>
@@ -66,7 +66,7 @@ public class NightmareController : UnityEngine.MonoBehaviour
         }
         this.nightmare = false;
     }
-    public virtual void TrunOff()
+    public virtual void TurnOff()
     {
         this.guitext[1].renderer.material.color = UnityEngine.Color.black;
         this.planet.renderer.material.mainTexture = this.planetTextures[1];
